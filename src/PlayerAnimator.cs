@@ -5,6 +5,11 @@ public class PlayerAnimator: MonoBehaviour {
 	public tk2dAnimatedSprite DarkSprite;
 	int facing = 0;
 	bool _stop = false;
+	
+	void Start() {
+		// The controller raises this event whenever its state changes.
+		GetComponent<RaycastCharacterController>().CharacterAnimationEvent += PlayerAnimationEvent;
+	}
 
 	public void PlayerAnimationEvent(CharacterState state, CharacterState previousState) {
 		switch(state) {
