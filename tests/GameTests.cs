@@ -255,6 +255,7 @@ public class GameTests {
 		Run(0.1f);
 		Assert.Null(AudioSource.LastPlayed);
 
+		Put(Player, -300, 8);
 		fire.gameObject.SendMessage("Extinguish");
 		Assert.Equal(new Vector3(220, 24, -8), GameObject.Find("Steam(Clone)").transform.position);
 		Assert.False(fire.FireParticles.GetComponent<ParticleSystem>().enableEmission);
@@ -485,6 +486,6 @@ public class GameTests {
 		Assert.NotSame(fader, ScreenFader.Instance);
 		StringWriter log = CaptureLog();
 		Assert.Null(ScreenFlasher.Instance);
-		Assert.Contains("An instance of ScreenFlasher is needed in the scene, but there is none.", log.ToString());
+		Assert.Contains("Error: An instance of ScreenFlasher is needed in the scene, but there is none.", log.ToString());
 	}
 }
