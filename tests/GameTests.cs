@@ -54,6 +54,16 @@ public class GameTests {
 		Assert.Equal(Spawn, Player.position);
 	}
 
+	// Half dark after half of the one-second fade, then the next level.
+	static void AssertFadesToTheNextLevel() {
+		int level = Application.loadedLevel;
+		Run(0.5f);
+		Assert.InRange(Overlays().Single(), 0.45f, 0.55f);
+		Assert.Equal(level, Application.loadedLevel);
+		Run(0.6f);
+		Assert.Equal(level + 1, Application.loadedLevel);
+	}
+
 	static float[] Overlays() => Engine.Drawn.Where(d => d.Shape == "Texture").Select(d => d.Color.a).ToArray();
 
 	static StringWriter CaptureLog() {
@@ -358,12 +368,8 @@ public class GameTests {
 
 		Load(1, 1.1f);
 		Put(Player, 300, 16);
-		Run(0.5f);
+		AssertFadesToTheNextLevel();
 		Assert.Equal("Goal", AudioSource.LastPlayed);
-		Assert.InRange(Overlays().Single(), 0.45f, 0.55f);
-		Assert.Equal(1, Application.loadedLevel);
-		Run(0.6f);
-		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -395,12 +401,8 @@ public class GameTests {
 		MouseOn(Find<ClickToBegin>());
 		Run(0.1f);
 		Input.Press(KeyCode.Mouse0);
-		Run(0.5f);
+		AssertFadesToTheNextLevel();
 		Assert.Equal("Click", AudioSource.LastPlayed);
-		Assert.InRange(Overlays().Single(), 0.45f, 0.55f);
-		Assert.Equal(0, Application.loadedLevel);
-		Run(0.6f);
-		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]

@@ -11,7 +11,8 @@ namespace UnityEngine {
 			transform.position + new Vector3(position.x - Screen.width / 2, position.y - Screen.height / 2, position.z);
 	}
 
-	// Shape, place (A), size (B: a sphere's radius in each part, a rect's width and height), colour.
+	// A and B: a line's two ends; a cube's centre and size; a sphere's centre and radius (in each
+	// part); a texture's corner and size on the screen.
 	public record Drawing(string Shape, Vector3 A, Vector3 B, Color Color, Texture Texture = null);
 
 	public static class Gizmos {
