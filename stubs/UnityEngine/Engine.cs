@@ -93,17 +93,14 @@ namespace UnityEngine {
 			return null;
 		}
 
-		internal static IEnumerable<Collider> Colliders() =>
-			Scene.Where(g => g.activeSelf).SelectMany(g => g._components).OfType<Collider>().Where(c => c.enabled);
-
-		static List<MonoBehaviour> Behaviours() =>
-			Scene.Where(g => g.activeSelf).SelectMany(g => g._components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+		// The components of active objects.
+		internal static IEnumerable<Component> Live() => Scene.Where(g => g.activeSelf).SelectMany(g => g._components);
+		internal static IEnumerable<Collider> Colliders() => Live().OfType<Collider>().Where(c => c.enabled);
+		static List<MonoBehaviour> Behaviours() => Live().OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
 
 		// Each behaviour of either object gets the message with the other collider.
 		static void Touch((Collider, Collider) pair, string message) {
-			foreach (var (self, other) in new[] { pair, (pair.Item2, pair.Item1) }) {
-				foreach (MonoBehaviour b in self.gameObject._components.OfType<MonoBehaviour>().ToList()) Call(b, message, other);
-			}
+			foreach (var (self, other) in new[] { pair, (pair.Item2, pair.Item1) }) self.gameObject.Send(message, other);
 		}
 
 		static void Kill(Object o) {

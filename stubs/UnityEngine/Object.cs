@@ -18,8 +18,7 @@ namespace UnityEngine {
 		public override bool Equals(object o) => base.Equals(o);
 		public override int GetHashCode() => base.GetHashCode();
 
-		public static Object FindObjectOfType(Type type) =>
-			Engine.Scene.Where(g => g.activeSelf).SelectMany(g => g._components).FirstOrDefault(type.IsInstanceOfType);
+		public static Object FindObjectOfType(Type type) => Engine.Live().FirstOrDefault(type.IsInstanceOfType);
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = (GameObject)original;
@@ -59,8 +58,11 @@ namespace UnityEngine {
 
 		public void SetActive(bool value) => activeSelf = value;
 
-		public void SendMessage(string methodName) {
-			foreach (MonoBehaviour b in _components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName);
+		public void SendMessage(string methodName) => Send(methodName);
+
+		// Calls the method on each behaviour of this object, with `argument` where it takes one.
+		internal void Send(string methodName, object argument = null) {
+			foreach (MonoBehaviour b in _components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, methodName, argument);
 		}
 
 		public static GameObject Find(string name) => Engine.Scene.FirstOrDefault(g => g.activeSelf && g.name == name);
