@@ -21,8 +21,7 @@ for(string line; !Engine.HasQuit && (line = Console.ReadLine()) != null;) {
 		for(int frames = (int)MathF.Round(seconds / Time.deltaTime); frames > 0 && !Engine.HasQuit; frames--) Engine.Frame();
 		Report();
 	} else {
-		Console.WriteLine("commands: mouse X Y (screen pixels) | press KEY | hold KEY | release KEY | wait SECONDS"
-			+ " (KEY: " + string.Join(", ", Enum.GetNames<KeyCode>()) + ")");
+		Console.WriteLine("commands: mouse X Y (screen pixels) | press KEY | hold KEY | release KEY | wait SECONDS");
 	}
 }
 

@@ -39,10 +39,9 @@ public class Bat : Obstacle {
 	void Update() {
 		if(_seeking == false && _enraged && _isDeadly) {
 			_seeking = Vector3.Distance(transform.position, _player.transform.position) < AggroRadius;
-		}
-		if(_fleeing == false && _enraged && _isDeadly) {
-			// When not fleeing, seeking is recomputed every frame, so it stays true only while the
-			// player is inside AbandonRadius.
+		} else if(_fleeing == false && _enraged && _isDeadly) {
+			// Once seeking and not fleeing, the chase goes on only while the player is inside
+			// AbandonRadius.
 			_seeking = Vector3.Distance(transform.position, _player.transform.position) < AbandonRadius;
 		}
 		
@@ -96,7 +95,7 @@ public class Bat : Obstacle {
 		// is marked as fleeing.
 		int mult = _isDeadly ? 1 : -1;
 		_fleeing = !_isDeadly;
-		int sign = seekDist.x > 0 ? -1 : 1;
+		int sign = seekDist.x * mult > 0 ? 1 : -1;
 		
 		Debug.DrawLine(transform.position, transform.position + (Vector3.right * sign * (8 + Mathf.Abs(seekDist.x))));
 		

@@ -6,6 +6,7 @@ public class DrawColliderBounds: MonoBehaviour {
  	void OnDrawGizmos () {
 		if(!collider) {
 			Destroy(this);
+			return;
 		}
 		if (!DRAW_GIZMOS) return;
 		

@@ -4,6 +4,8 @@ using System.Collections;
 public class ScreenFader : Singleton<ScreenFader> {
 	private float fade = 0f;
 	private Texture2D blackFader;
+	// The latest fade's number: an older fade stops when a newer one starts.
+	private int lastFade;
 	
 	public Color FadeColor;
 	public float T_FADE_IN;
@@ -57,7 +59,8 @@ public class ScreenFader : Singleton<ScreenFader> {
         // Every call restarts from fully clear; e.g. time 0.5 at 60 fps raises fade about 0.033
         // per frame.
         fade = 0f;
-        while (fade != 1f) {
+        int id = ++lastFade;
+        while (fade != 1f && id == lastFade) {
             fade = Mathf.MoveTowards(fade, 1, Time.deltaTime / time);
             yield return 0;
         }
@@ -78,7 +81,8 @@ public class ScreenFader : Singleton<ScreenFader> {
 	{
         // Every call restarts from fully black and clears over the given seconds.
         fade = 1f;
-        while (fade != 0f) {
+        int id = ++lastFade;
+        while (fade != 0f && id == lastFade) {
             fade = Mathf.MoveTowards(fade, 0f, Time.deltaTime / time);
             yield return 0;
         }

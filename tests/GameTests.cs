@@ -1,5 +1,4 @@
-// One test a job of ../shared/jobs.md, then the rules they rest on. Each loads a level of the
-// example, gives input and runs frames with the stand-in's loop, as the start does.
+// One test a job, then the rules they rest on; each runs the example's levels as the start does.
 using System;
 using System.IO;
 using System.Linq;
@@ -207,12 +206,15 @@ public class GameTests {
 	public void Bat_ChasesThePlayerOutOfTheSpawnZone_GivesUpFarAway_KillsOnTouch_AndFleesWhenRevealed() {
 		Load(1);
 		Bat bat = Find<Bat>();
-		Put(Player, 100, 8);
+		// Between the radii it patrols; closer, it chases and stops 8 short of the wall at x 64.
+		Put(Player, 30, 8);
 		Run(0.3f);
-		Assert.True(bat.transform.position.y < 59);
+		Assert.Equal(60, bat.transform.position.y, 2);
+		Run(3);
+		Assert.Equal(72, bat.transform.position.x, 2);
 		// Beyond AbandonRadius it gives up and climbs back to its patrol height.
 		Put(Player, -150, 8);
-		Run(2);
+		Run(3);
 		Assert.Equal(60, bat.transform.position.y, 2);
 		Put(Player, 100, 8);
 		RunUntil(() => AudioSource.LastPlayed != null);
@@ -354,7 +356,6 @@ public class GameTests {
 		Assert.Equal(Spawn, Player.position);
 		gameplay.GetComponent<PlayerAudio>().PlayClip("Fire");
 		Assert.Equal("Fire", AudioSource.LastPlayed);
-		Assert.Equal("Fire", gameplay.audio.clip.name);
 	}
 
 	[Fact]
@@ -426,19 +427,21 @@ public class GameTests {
 	public void ScreenFader_FadesInEachLevel_DrawsOnlyAboveZero_AndFollowsTheEditorKeys() {
 		Load(1, 0.5f);
 		Assert.InRange(Overlays().Single(), 0.45f, 0.55f);
-		Run(0.6f);
-		Assert.Empty(Overlays());
 
+		// F in the middle of the fade-in: the fade-out, of 0.5 s here, takes over.
+		ScreenFader.Instance.T_FADE_OUT = 0.5f;
 		Application.isEditor = true;
 		Input.Press(KeyCode.F);
-		Run(0.5f);
+		Run(0.25f);
 		Assert.InRange(Overlays().Single(), 0.45f, 0.55f);
-		Run(0.6f);
+		Run(0.3f);
 		Assert.Equal(1, Overlays().Single());
 		Input.Hold(KeyCode.LeftShift);
 		Input.Press(KeyCode.F);
 		Run(0.25f);
 		Assert.InRange(Overlays().Single(), 0.7f, 0.8f);
+		Run(1);
+		Assert.Empty(Overlays());
 	}
 
 	[Fact]

@@ -23,7 +23,6 @@ namespace UnityEngine {
 		internal static int FrameCount, LevelToLoad = -1;
 		static HashSet<(Collider, Collider)> _touching = new HashSet<(Collider, Collider)>();
 
-		// A fresh run: no time passed, nothing pressed or played, then the level loads.
 		public static void Start(int level) {
 			Time.time = 0;
 			HasQuit = Application.isEditor = Application.isWebPlayer = false;
