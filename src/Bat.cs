@@ -29,7 +29,7 @@ public class Bat : Obstacle {
 	private float _rechargeTime;
 	
 	void Awake() {
-		_player = GameObject.Find("Player").GetComponent<PlayerGameplay>() as PlayerGameplay;
+		_player = GameObject.Find("Player").GetComponent<PlayerGameplay>();
 		// Bats start enraged, and patrol at the height they were placed, rounded to a whole unit.
 		SetEnraged(true);
 		
