@@ -39,8 +39,7 @@ public class CastleEasterEgg : MonoBehaviour {
 		// the loop ends.
 		while(Flag.transform.localPosition.y !=-2) {
 			Vector3 pos = Flag.transform.localPosition;
-			float newY = Mathf.MoveTowards(pos.y, -2, Time.deltaTime * 12);
-			pos.y = newY;
+			pos.y = Mathf.MoveTowards(pos.y, -2, Time.deltaTime * 12);
 			Flag.transform.localPosition = pos;
 			yield return 0;
 		}

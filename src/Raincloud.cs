@@ -36,7 +36,7 @@ public class Raincloud : Obstacle {
 		emitter.emit = _rainPower > 0;
 		// Emission ramps 0 to MaxRainEmission as power rises, then doubles at full; e.g. Max 50
 		// gives 25 at 0.5 and 100 at 1.
-		float rainEmission = _rainPower < 1 ? Mathf.Lerp(0, MaxRainEmission, _rainPower / 1) : MaxRainEmission * 2;
+		float rainEmission = _rainPower < 1 ? Mathf.Lerp(0, MaxRainEmission, _rainPower) : MaxRainEmission * 2;
 		emitter.minEmission = rainEmission;
 		emitter.maxEmission = rainEmission;
 	}
