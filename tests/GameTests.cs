@@ -1,4 +1,5 @@
-// One test a job, then the rules they rest on; each runs the example's levels as the start does.
+// A test for each thing the game does, then the rules it rests on; each runs the example's levels
+// as the start does.
 using System;
 using System.IO;
 using System.Linq;
